@@ -1,0 +1,11 @@
+namespace TorvoRia.Trivia.QuizEngine
+{
+	public enum GameDifficulty
+	{
+		Easy,
+		Medium,
+		Hardest,
+		Random,
+		DoublePoints
+	}
+}

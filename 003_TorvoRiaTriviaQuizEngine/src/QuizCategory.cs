@@ -1,0 +1,8 @@
+namespace TorvoRia.Trivia.QuizEngine
+{
+	public enum QuizCategory
+	{
+		General,
+		Mathematics
+	}
+}

@@ -1,0 +1,9 @@
+namespace TorvoRia.Trivia.QuizEngine
+{
+	public enum QuizError
+	{
+		ErrorOnGetInfo,
+		ErrorOnLoad,
+		ErrorOnDecrypt
+	}
+}

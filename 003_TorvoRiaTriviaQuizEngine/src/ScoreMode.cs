@@ -1,0 +1,9 @@
+namespace TorvoRia.Trivia.QuizEngine
+{
+	public enum ScoreMode
+	{
+		Normal,
+		Clocked,
+		Negative
+	}
+}
