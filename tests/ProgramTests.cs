@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using QuizMaster;
+using TorvoRia.Trivia.QuizEngine;
+using Xunit;
+
+namespace QuizMaster.Tests
+{
+    public class ProgramTests
+    {
+        [Fact]
+        public void RegistrationRefusesAWrongCodeAndStaysLocked()
+        {
+            using (SplashForm splash = new SplashForm())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                splash.Show();
+                foreach (string code in new string[] { "WRONG", "" })
+                {
+                    ((TextBox)TestQuizzes.Field(splash, "txtUnlockCode")).Text = code;
+                    ((Button)TestQuizzes.Field(splash, "btnUnlock")).PerformClick();
+                }
+                Assert.Equal(2, closer.Closed);
+                Assert.True(splash.Visible);
+            }
+            Assert.False(Global.AppUnlocked);
+            Assert.False(Global.CheckAppUnlocked());
+        }
+
+        [Fact]
+        public void GameOptionsAreReadBackAndLeaveTheProgramLocked()
+        {
+            TestQuizzes.InstallShippedQuiz();
+            using (GameOptionsForm options = new GameOptionsForm())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                ((NumericUpDown)TestQuizzes.Field(options, "numLives")).Value = 4;
+                ((TextBox)TestQuizzes.Field(options, "txtPlayerOne")).Text = "Alice";
+                TestQuizzes.Call(options, "btnStart_Click", options, EventArgs.Empty);
+                Assert.Equal(DialogResult.Yes, options.DialogResult);
+            }
+            using (GameOptionsForm options = new GameOptionsForm())
+            {
+                Assert.Equal(4, ((NumericUpDown)TestQuizzes.Field(options, "numLives")).Value);
+                Assert.Equal("Alice", ((TextBox)TestQuizzes.Field(options, "txtPlayerOne")).Text);
+            }
+            Assert.False(Global.CheckAppUnlocked());
+        }
+
+        [Fact]
+        public void AGameRunsToGameOverAndItsHighscoreIsWritten()
+        {
+            TestQuizzes.InstallShippedQuiz();
+            new Highscores().DeleteHighscores();
+            using (MainForm mainForm = new MainForm())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                mainForm.Show();
+                Control startScreen = (Control)TestQuizzes.Field(mainForm, "_startScreenControl");
+                ((Button)TestQuizzes.Field(startScreen, "btnStartGame")).PerformClick();
+                Assert.False(startScreen.Visible);
+                Game game = Global.CurrentGame;
+                Assert.Equal(1, game.CurrentQuestionNumber);
+
+                object timer = TestQuizzes.Field(mainForm, "timerCountdown");
+                for (int i = 0; i < 100 && !game.GameOver; i++)
+                {
+                    TestQuizzes.Call(mainForm, "btnMark_Click", timer, null);
+                }
+                Assert.True(game.GameOver);
+                Assert.True(startScreen.Visible);
+
+                Highscores highscores = new Highscores();
+                Assert.Single(highscores.HighScoreArray);
+                Assert.Equal(game.CurrentGameOptions.GetPlayerByIndex(0).PlayerName, highscores.GetHighscoreByIndex(0).Name);
+            }
+        }
+    }
+}
