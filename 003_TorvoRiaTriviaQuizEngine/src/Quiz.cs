@@ -132,12 +132,12 @@ namespace TorvoRia.Trivia.QuizEngine
 		/// </summary>
 		public void CreateQuizFileFromQuiz(bool encryptHeader, bool encryptQuestions, bool encryptAnswers, bool renumberQuestions, string encryptionKey, bool encryptOwner)
 		{
-			EncryptionUtilities encryption = new EncryptionUtilities(true, true, encryptionKey) ;
+			// Each flag switches the encrypting side of its own EncryptionUtilities on or off.
+			EncryptionUtilities header = new EncryptionUtilities(encryptHeader, false, encryptionKey) ;
+			EncryptionUtilities questionText = new EncryptionUtilities(encryptQuestions, false, encryptionKey) ;
+			EncryptionUtilities answerText = new EncryptionUtilities(encryptAnswers, false, encryptionKey) ;
 			quizHeader.DecryptOnGet = false ;
-			if (encryptOwner)
-			{
-				quizHeader.Owner = encryption.EncryptString(quizHeader.Owner) ;
-			}
+			quizHeader.Owner = new EncryptionUtilities(encryptOwner, false, encryptionKey).EncryptString(quizHeader.Owner) ;
 			XmlTextWriter tw = new XmlTextWriter(quizHeader.FullFileName, null) ;
 			try
 			{
@@ -146,23 +146,23 @@ namespace TorvoRia.Trivia.QuizEngine
 				tw.WriteStartElement("Quiz") ;
 				tw.WriteStartElement("Header") ;
 				tw.WriteElementString("ID", quizHeader.ID.ToString()) ;
-				tw.WriteElementString("Name", EncryptIf(encryptHeader, encryption, quizHeader.Name)) ;
+				tw.WriteElementString("Name", header.EncryptString(quizHeader.Name)) ;
 				tw.WriteElementString("Category", quizHeader.Category.ToString()) ;
 				tw.WriteElementString("TotalQuestions", questions.Count.ToString()) ;
-				tw.WriteElementString("Version", EncryptIf(encryptHeader, encryption, quizHeader.Version)) ;
-				tw.WriteElementString("Description", EncryptIf(encryptHeader, encryption, quizHeader.Description)) ;
-				tw.WriteElementString("Author", EncryptIf(encryptHeader, encryption, quizHeader.Author)) ;
-				tw.WriteElementString("Copyright", EncryptIf(encryptHeader, encryption, quizHeader.Copyright)) ;
+				tw.WriteElementString("Version", header.EncryptString(quizHeader.Version)) ;
+				tw.WriteElementString("Description", header.EncryptString(quizHeader.Description)) ;
+				tw.WriteElementString("Author", header.EncryptString(quizHeader.Author)) ;
+				tw.WriteElementString("Copyright", header.EncryptString(quizHeader.Copyright)) ;
 				tw.WriteElementString("Owner", quizHeader.Owner) ;
 				tw.WriteEndElement() ;
 				for (int q = 0; q < questions.Count; q++)
 				{
 					Question question = (Question)questions[q] ;
-					question.QuestionText = EncryptIf(encryptQuestions, encryption, question.QuestionText) ;
-					question.AnswerOne.AnswerText = EncryptIf(encryptAnswers, encryption, question.AnswerOne.AnswerText) ;
-					question.AnswerTwo.AnswerText = EncryptIf(encryptAnswers, encryption, question.AnswerTwo.AnswerText) ;
-					question.AnswerThree.AnswerText = EncryptIf(encryptAnswers, encryption, question.AnswerThree.AnswerText) ;
-					question.AnswerFour.AnswerText = EncryptIf(encryptAnswers, encryption, question.AnswerFour.AnswerText) ;
+					question.QuestionText = questionText.EncryptString(question.QuestionText) ;
+					question.AnswerOne.AnswerText = answerText.EncryptString(question.AnswerOne.AnswerText) ;
+					question.AnswerTwo.AnswerText = answerText.EncryptString(question.AnswerTwo.AnswerText) ;
+					question.AnswerThree.AnswerText = answerText.EncryptString(question.AnswerThree.AnswerText) ;
+					question.AnswerFour.AnswerText = answerText.EncryptString(question.AnswerFour.AnswerText) ;
 					tw.WriteStartElement("Question") ;
 					tw.WriteRaw(question.GetQuestionString(encryptQuestions, renumberQuestions ? q + 1 : -1)) ;
 					tw.WriteEndElement() ;
@@ -174,15 +174,6 @@ namespace TorvoRia.Trivia.QuizEngine
 				tw.Flush() ;
 				tw.Close() ;
 			}
-		}
-
-		private string EncryptIf(bool encrypt, EncryptionUtilities encryption, string text)
-		{
-			if (encrypt)
-			{
-				text = encryption.EncryptString(text) ;
-			}
-			return text ;
 		}
 	}
 }
