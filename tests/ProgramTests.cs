@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 using QuizMaster;
 using TorvoRia.Trivia.QuizEngine;
@@ -41,9 +42,24 @@ namespace QuizMaster.Tests
                 Assert.Equal(DialogResult.Yes, options.DialogResult);
             }
             using (GameOptionsForm options = new GameOptionsForm())
+            using (DialogCloser closer = new DialogCloser())
             {
                 Assert.Equal(4, ((NumericUpDown)TestQuizzes.Field(options, "numLives")).Value);
                 Assert.Equal("Alice", ((TextBox)TestQuizzes.Field(options, "txtPlayerOne")).Text);
+
+                // Closing with the timer's typing box emptied is refused: the form stays open
+                // and the good quiz file stays in the list.
+                NumericUpDown timerSeconds = (NumericUpDown)TestQuizzes.Field(options, "numTimerSeconds");
+                options.Show();
+                timerSeconds.Controls[1].Text = "";
+                options.Close();
+                Assert.Equal(1, closer.Closed);
+                Assert.True(options.Visible);
+                Assert.NotEqual(DialogResult.Yes, options.DialogResult);
+                Assert.True(File.Exists(Path.Combine(TestQuizzes.QuizFolder, "MultiplicationTables1to12.quz")));
+                timerSeconds.Text = "15";
+                TestQuizzes.Call(options, "btnStart_Click", options, EventArgs.Empty);
+                Assert.Equal(DialogResult.Yes, options.DialogResult);
             }
             Assert.False(Global.CheckAppUnlocked());
         }

@@ -846,11 +846,13 @@ namespace QuizMaster
 			}
 			catch (System.Exception ex)
 			{
-                MessageBox.Show("Please ensure you have Microsoft .NET CF 1.0 SP2+ Installed " + ex.ToString(), "Problem", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-				// Any exception in the block above, including the one thrown for an invalid quiz,
-				// ends up here and renames the selected quiz file. HandleInvalidQuizFile swallows
-				// the failure if the file was already moved.
-				HandleInvalidQuizFile(selectedQuizHeader.FullFileName, QuizError.ErrorOnLoad);
+                MessageBox.Show(ex.Message, "Problem", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+				// An invalid quiz has its file renamed before its exception is thrown, so an
+				// exception here leaves the selected quiz file as it is. No game was made, so the
+				// form stays open, even when the close was already allowed above.
+				this.DialogResult = DialogResult.None;
+				if (e is System.ComponentModel.CancelEventArgs)
+					((System.ComponentModel.CancelEventArgs)e).Cancel = true;
 				tabGameOptions.SelectedIndex = 1;
 			}
 
