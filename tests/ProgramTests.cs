@@ -78,6 +78,8 @@ namespace QuizMaster.Tests
                 Assert.False(startScreen.Visible);
                 Game game = Global.CurrentGame;
                 Assert.Equal(1, game.CurrentQuestionNumber);
+                Assert.Equal(2, game.IncrementQuestionNumber(true));
+                Assert.Equal(1, game.CurrentQuestionNumber);
 
                 object timer = TestQuizzes.Field(mainForm, "timerCountdown");
                 for (int i = 0; i < 100 && !game.GameOver; i++)

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using QuizMaster;
 using TorvoRia.Common.CompactFramework;
@@ -154,6 +155,20 @@ namespace QuizMaster.Tests
                 .GetNextQuestionIDForDifficulty(1, QuizInfoSortOrder.QuizOrder, GameDifficulty.Easy));
             Assert.Equal("Question 1?", question.QuestionText);
             Assert.Equal("Right 1", question.AnswerTwo.AnswerText);
+        }
+
+        [Fact]
+        public void AHighscoresFileThatFailsToLoadKeepsItsScores()
+        {
+            string fileName = Path.Combine(Path.GetDirectoryName(typeof(Highscores).Assembly.Location), "Highscores.xml");
+            const string cutShort = "<Highscores><S><ID>11</ID><Name>Bob</Name><Score>350</Score>";
+            File.WriteAllText(fileName, cutShort);
+            ArrayList players = new ArrayList();
+            players.Add(new PlayerInfo(1, "Alice", 3, 0, 0, true, Color.Red));
+
+            Assert.Equal(-1, new Highscores().CheckAndInsertNewHighscore(players));
+            Assert.Equal(cutShort, File.ReadAllText(fileName));
+            File.Delete(fileName);
         }
 
         [Fact]

@@ -303,7 +303,7 @@ namespace TorvoRia.Trivia.QuizEngine
 			{
 				currentQuestionNumber = i ;
 			}
-			return currentQuestionNumber ;
+			return i ;
 		}
 
 		public int DecrementTimer()

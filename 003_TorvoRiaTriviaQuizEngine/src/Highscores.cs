@@ -14,6 +14,8 @@ namespace TorvoRia.Trivia.QuizEngine
 		private ArrayList highScoreArray ;
 		private bool validHighScores ;
 		private string highScoresFileName ;
+		// One generator for all inserts, so players inserted in one loop get different IDs.
+		private static Random rnd = new Random() ;
 
 		public Highscores()
 		{
@@ -106,6 +108,11 @@ namespace TorvoRia.Trivia.QuizEngine
 		public int CheckAndInsertNewHighscore(PlayerInfo player)
 		{
 			int highScoreID = -1 ;
+			// A table that failed to load is left alone, so the file keeps its stored scores.
+			if(!this.validHighScores)
+			{
+				return highScoreID ;
+			}
 			// With ten or more entries only a score above the tenth, the lowest in the descending
 			// list, gets in; it overwrites that entry and keeps its ID.
 			if(highScoreArray.Count > 9)
@@ -122,7 +129,6 @@ namespace TorvoRia.Trivia.QuizEngine
 			{
 				// Below ten entries every score is added. The ID is random from the current count
 				// to 999999, e.g. 3 to 999999 with three entries.
-				Random rnd = new Random(); 
 				highScoreID = rnd.Next(highScoreArray.Count, 1000000);
 				Highscore highscore = new Highscore (
 					highScoreID,

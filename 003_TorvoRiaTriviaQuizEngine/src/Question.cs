@@ -23,6 +23,8 @@ namespace TorvoRia.Trivia.QuizEngine
 		private QuizCategory questionCategory ;
 		private bool decryptOnGet ;
 		private EncryptionUtilities encryptionUtilities ;
+		// One generator for all shuffles, so questions shuffled in a quick loop get their own orders.
+		private static Random rnd = new Random() ;
 
 		/// <summary>
 		/// All four answers start with IDs 1 to 4, empty text and not correct. The answer array is
@@ -285,7 +287,6 @@ namespace TorvoRia.Trivia.QuizEngine
 
 		public void ShuffleAnswerArray()
 		{
-			Random rnd = new Random() ;
 			// Fisher-Yates: each slot swaps with a random slot from itself to the end (Next's
 			// upper bound is exclusive), so any of the 24 orders can come out.
 			for(int i = 0 ; i < answerArray.Count; i++)
