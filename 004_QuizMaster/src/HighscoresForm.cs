@@ -149,7 +149,7 @@ namespace QuizMaster
                 }                
                 
                 // select the correct item if applicable
-                if(this.listHighscores.Items.Count > 1)
+                if(this.listHighscores.Items.Count > 0)
                 {
                     this.listHighscores.Items[selectedItem].Selected = true;
                 }

@@ -98,6 +98,7 @@ namespace QuizMaster
                 GameOptionsForm opForm = new GameOptionsForm();
                 Cursor.Current = Cursors.Default;
                 opForm.ShowDialog();
+                opForm.Dispose();
 
                 this._startScreenControl.Visible = false;
                 InitialiseGame();
@@ -415,6 +416,7 @@ namespace QuizMaster
         {
             Pen borderPen = new Pen(Color.Black);
             e.DrawRectangle(borderPen, control.Left - 1, control.Top - 1, control.Right - 3, control.Bottom - 3);
+            borderPen.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -712,6 +714,7 @@ namespace QuizMaster
                     s.PlaySound(SoundEffect.Applause);
             }
             f.ShowDialog();
+            f.Dispose();
 
             // The start screen returns only after the highscores dialog is closed.
             _startScreenControl.Visible = true;
@@ -891,7 +894,9 @@ namespace QuizMaster
                             lblBlurb.Text = currentGame.GetNextPlayer(true).PlayerName + ":\n Get Ready";
                             lblBlurb.Visible = true;
                         }
+                        Image markImage = this.btnMark.Image;
                         this.btnMark.Image = GetImage("QuizMaster.Images.RightArrow.bmp");
+                        markImage.Dispose();
                     }
                 }
                 else
@@ -904,7 +909,9 @@ namespace QuizMaster
             else
             {
                 this.StartNextQuestion();
+                Image arrowImage = this.btnMark.Image;
                 this.btnMark.Image = GetImage("QuizMaster.Images.Mark.bmp");
+                arrowImage.Dispose();
             }
         }
 
