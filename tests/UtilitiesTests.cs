@@ -40,10 +40,11 @@ namespace QuizMaster.Tests
             server.Start();
             Thread serving = new Thread(delegate ()
             {
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < 3; i++)
                 {
                     HttpListenerContext context = server.GetContext();
                     byte[] body = Encoding.UTF8.GetBytes(page);
+                    context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
@@ -55,6 +56,8 @@ namespace QuizMaster.Tests
             Assert.Equal(page, source);
             Assert.Equal("<title>Quiz\nNight</title>", scraper.GetSourceByRegEx("<title>", "</title>"));
             Assert.Equal(new string[] { "one", "two" }, scraper.GetTextMatches(source, "<b>", "</b>", ">", "<"));
+            // A third request needs a connection that the first two gave back.
+            Assert.Equal(page, scraper.GetCompleteSource());
             serving.Join(5000);
             server.Stop();
 

@@ -36,9 +36,13 @@ namespace TorvoRia.Common.Utilities
 			{
 				StreamReader SR=null;
 				WebRequest WR = WebRequest.Create(targetWebsite);
-				WebResponse Response = WR.GetResponse();
-				SR = new StreamReader(Response.GetResponseStream());
-				html = SR.ReadToEnd();
+				// The response and reader are closed after each read, so the connection goes back
+				// for the next request.
+				using (WebResponse Response = WR.GetResponse())
+				using (SR = new StreamReader(Response.GetResponseStream()))
+				{
+					html = SR.ReadToEnd();
+				}
 			}
 			catch
 			{}
@@ -71,6 +75,11 @@ namespace TorvoRia.Common.Utilities
 					// the next endChar, searching past the match if needed.
 					index = source.IndexOf(startChar, match.Index) + 1;
 					index1 = source.IndexOf(endChar, index);
+					// With no endChar after it, the text runs to the end of the source.
+					if (index1 < 0)
+					{
+						index1 = source.Length;
+					}
 					len = index1 - index;
 					elements[j] = source.Substring(index, len);
 					j++;
