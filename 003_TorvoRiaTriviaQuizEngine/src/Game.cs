@@ -285,7 +285,7 @@ namespace TorvoRia.Trivia.QuizEngine
 			return IncrementQuestionNumber(false);
 		}
 
-		public int IncrementQuestionNumber(bool peakAheadOnly)
+		public int IncrementQuestionNumber(bool peekAheadOnly)
 		{
 			int i = currentQuestionNumber ;
 			i++ ;
@@ -299,7 +299,7 @@ namespace TorvoRia.Trivia.QuizEngine
 					EndOfQuestions(this, new EventArgs());
 				}
 			}
-			if(!peakAheadOnly)
+			if(!peekAheadOnly)
 			{
 				currentQuestionNumber = i ;
 			}

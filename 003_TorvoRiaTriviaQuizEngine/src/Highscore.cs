@@ -58,10 +58,10 @@ namespace TorvoRia.Trivia.QuizEngine
 				throw new InvalidCastException("This object is not of type Highscore") ;
 			}
 
-			Highscore playerInfo = (Highscore)obj ;
+			Highscore highscore = (Highscore)obj ;
 
 			// Equal scores compare equal, so their order after a sort is not fixed.
-			return this.Score.CompareTo(playerInfo.score) ;
+			return this.Score.CompareTo(highscore.score) ;
 		}
 
 		#endregion

@@ -56,7 +56,7 @@ namespace TorvoRia.Trivia.QuizEngine
 		public void CreateHighscoresFile()
 		{
 			// Deletes any existing file first, then writes the whole table.
-			XmlTextWriter tw = CreateNewHighcoreXMLFile() ;
+			XmlTextWriter tw = CreateNewHighscoreXMLFile() ;
 			try
 			{
 				for (int q = 0; q < highScoreArray.Count; q++)
@@ -156,9 +156,7 @@ namespace TorvoRia.Trivia.QuizEngine
 		{
 			if(File.Exists(highScoresFileName))
 			{
-				Random rnd = new Random();
-				int tempNum = rnd.Next() ;
-				File.Move(highScoresFileName, highScoresFileName + "_" + tempNum.ToString());
+				File.Move(highScoresFileName, highScoresFileName + "_" + rnd.Next().ToString());
 			}
 		}
 
@@ -170,7 +168,7 @@ namespace TorvoRia.Trivia.QuizEngine
 			}
 		}
 
-		private XmlTextWriter CreateNewHighcoreXMLFile()
+		private XmlTextWriter CreateNewHighscoreXMLFile()
 		{
 			DeleteHighscores();
 			XmlTextWriter tw = new XmlTextWriter (highScoresFileName, null);
