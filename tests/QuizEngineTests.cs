@@ -79,8 +79,8 @@ namespace QuizMaster.Tests
             QuizHeader header = TestQuizzes.Read(TestQuizzes.Write(TestQuizzes.NewFolder(), "Orders", Quiz.OwnerShippedQuizConst, 90));
 
             // Quiz order: ascending IDs of the difficulty, wrapping round after its 30 questions.
-            QuizInfo medium = StartInfo(header, GameDifficulty.Medium, QuizInfoSortOrder.SequenceNoAsc);
-            ArrayList inOrder = Ask(medium, 31, QuizInfoSortOrder.SequenceNoAsc, GameDifficulty.Medium);
+            QuizInfo medium = StartInfo(header, GameDifficulty.Medium, QuizInfoSortOrder.QuizOrder);
+            ArrayList inOrder = Ask(medium, 31, QuizInfoSortOrder.QuizOrder, GameDifficulty.Medium);
             Assert.Equal(new object[] { 2, 5, 8 }, inOrder.GetRange(0, 3).ToArray());
             Assert.Equal(89, inOrder[29]);
             Assert.Equal(2, inOrder[30]);
@@ -96,8 +96,8 @@ namespace QuizMaster.Tests
             }
 
             // Least asked: a later game first asks the Hard questions the earlier one did not.
-            ArrayList firstGame = Ask(StartInfo(header, GameDifficulty.Hardest, QuizInfoSortOrder.LeastAskedFirst), 20, QuizInfoSortOrder.LeastAskedFirst, GameDifficulty.Hardest);
-            ArrayList nextGame = Ask(StartInfo(header, GameDifficulty.Hardest, QuizInfoSortOrder.LeastAskedFirst), 10, QuizInfoSortOrder.LeastAskedFirst, GameDifficulty.Hardest);
+            ArrayList firstGame = Ask(StartInfo(header, GameDifficulty.Hardest, QuizInfoSortOrder.LeastAskedCounter), 20, QuizInfoSortOrder.LeastAskedCounter, GameDifficulty.Hardest);
+            ArrayList nextGame = Ask(StartInfo(header, GameDifficulty.Hardest, QuizInfoSortOrder.LeastAskedCounter), 10, QuizInfoSortOrder.LeastAskedCounter, GameDifficulty.Hardest);
             foreach (int id in nextGame)
             {
                 Assert.DoesNotContain(id, firstGame.ToArray());

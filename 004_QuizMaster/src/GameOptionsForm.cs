@@ -1264,11 +1264,11 @@ namespace QuizMaster
             {
                 case "LEAST ASKED":
                     description = "We'll make a note of the questions we ask you so there's no repeats";
-                    this.selectedQuestionOrder = QuizInfoSortOrder.LeastAskedFirst;
+                    this.selectedQuestionOrder = QuizInfoSortOrder.LeastAskedCounter;
                     break;
                 case "QUIZ ORDER":
                     description = "The sequencial order as specified in the quiz file by the quiz creator";
-                    this.selectedQuestionOrder = QuizInfoSortOrder.SequenceNoAsc;
+                    this.selectedQuestionOrder = QuizInfoSortOrder.QuizOrder;
                     break;
                 case "RANDOM":
                     description = "We'll shuffle the quiz and ask you random questions";
