@@ -660,9 +660,8 @@ namespace QuizMaster
                         HandleInvalidQuizFile(fileName, QuizError.ErrorOnGetInfo);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string s = ex.ToString();
                 }
             }
             return totalLoaded;
@@ -1029,7 +1028,7 @@ namespace QuizMaster
 					this.numTimerSeconds.Text = regRoot.GetValue(regTimerSeconds).ToString();
 					// Booleans are stored as "0" or "1" strings (see SaveGameOptionsToRegistry),
 					// so they are parsed as Int32 first. The timer is loaded before the scoring
-					// mode on purpose: restoring "Clocked" at 967 then forces the timer back on.
+					// mode on purpose: restoring "Clocked" below then forces the timer back on.
 					chkTimer.Checked = Convert.ToBoolean(Convert.ToInt32(regRoot.GetValue(regUseTimer).ToString()));
 					this.numHelplines.Text = regRoot.GetValue(regNumHelplines).ToString();
 					this.chkHelplines.Checked = Convert.ToBoolean(Convert.ToInt32(regRoot.GetValue(regUseHelplines).ToString()));
@@ -1074,9 +1073,8 @@ namespace QuizMaster
 					existsRegistrySettings = true;
 				}
 			}
-			catch (System.Exception ex)
+			catch (System.Exception)
 			{
-				string s = ex.ToString();
 				existsRegistrySettings = false;
 			}
 			finally

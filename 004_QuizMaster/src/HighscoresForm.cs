@@ -113,7 +113,7 @@ namespace QuizMaster
 
             String[] items = new String[4];
 
-            int selectedItem = 0;;
+            int selectedItem = 0;
 
             if(highscores.ValidHighScores)
             {

@@ -660,8 +660,8 @@ namespace QuizMaster
             SoundUtilities s = new SoundUtilities();
             s.PlaySound(SoundEffect.GameOver);
 
-            Highscores Highscores = new Highscores();
-            PlayerInfo PlayerWithTopScore = currentGame.GetPlayerWithHighestScore();
+            Highscores highscores = new Highscores();
+            currentGame.GetPlayerWithHighestScore();
             string msgText="";
             if (currentGame.CurrentGameOptions.NumPlayers > 1)
             {
@@ -690,7 +690,7 @@ namespace QuizMaster
                 msgText = "Whoops - Your score didn't make it into the Top Ten!";
             }
 
-            newHighscoreID = Highscores.CheckAndInsertNewHighscore(currentGame.CurrentGameOptions.Players);
+            newHighscoreID = highscores.CheckAndInsertNewHighscore(currentGame.CurrentGameOptions.Players);
             HighscoresForm f = new HighscoresForm();
             if (newHighscoreID != -1)
             {
@@ -706,7 +706,7 @@ namespace QuizMaster
                 f.LastAddedHighscoreID = newHighscoreID;
             }
             f.LoadHighscores();
-            DialogResult result = MessageBox.Show(msgText, "  Game Over", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(msgText, "  Game Over", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
             if (newHighscoreID != -1)
             {
                     // Applause plays only after the message box is closed, and before the
@@ -1018,10 +1018,10 @@ namespace QuizMaster
         /// Only numbers 1 to 4 are mapped. Any other number returns optAnswerOne, even for a
         /// multiple-answer question.
         /// </summary>
-        private Control GetAnswerControl(int answerNumber, bool HasMultipleAnswers)
+        private Control GetAnswerControl(int answerNumber, bool hasMultipleAnswers)
         {
             Control chosenAnswerControl = optAnswerOne;
-            if (HasMultipleAnswers)
+            if (hasMultipleAnswers)
             {
                 switch (answerNumber)
                 {
