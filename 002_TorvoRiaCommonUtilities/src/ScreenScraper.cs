@@ -34,12 +34,11 @@ namespace TorvoRia.Common.Utilities
 			// Any exception while fetching or reading yields an empty string instead.
 			try
 			{
-				StreamReader SR=null;
 				WebRequest WR = WebRequest.Create(targetWebsite);
 				// The response and reader are closed after each read, so the connection goes back
 				// for the next request.
 				using (WebResponse Response = WR.GetResponse())
-				using (SR = new StreamReader(Response.GetResponseStream()))
+				using (StreamReader SR = new StreamReader(Response.GetResponseStream()))
 				{
 					html = SR.ReadToEnd();
 				}
