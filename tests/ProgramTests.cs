@@ -61,6 +61,29 @@ namespace QuizMaster.Tests
                 TestQuizzes.Call(options, "btnStart_Click", options, EventArgs.Empty);
                 Assert.Equal(DialogResult.Yes, options.DialogResult);
             }
+            // Shown modally, as MainForm shows it, the start button with the timer's box emptied
+            // keeps the form open and makes no game; filled in again, it starts one.
+            using (GameOptionsForm options = new GameOptionsForm())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                Game lastGame = Global.CurrentGame;
+                NumericUpDown timerSeconds = (NumericUpDown)TestQuizzes.Field(options, "numTimerSeconds");
+                Button start = (Button)TestQuizzes.Field(options, "btnStart");
+                bool closed = false, keptOpen = false;
+                options.FormClosed += delegate { closed = true; };
+                options.Shown += delegate
+                {
+                    timerSeconds.Controls[1].Text = "";
+                    ((TabControl)TestQuizzes.Field(options, "tabGameOptions")).SelectedIndex = 2;
+                    start.PerformClick();
+                    keptOpen = !closed && Global.CurrentGame == lastGame;
+                    timerSeconds.Text = "15";
+                    start.PerformClick();
+                };
+                Assert.Equal(DialogResult.Yes, options.ShowDialog());
+                Assert.True(keptOpen);
+                Assert.NotSame(lastGame, Global.CurrentGame);
+            }
             Assert.False(Global.CheckAppUnlocked());
         }
 

@@ -83,7 +83,7 @@ namespace QuizMaster.Tests
     }
 
     /// <summary>
-    /// Closes every modal dialog, message boxes included, as a player would, and counts them.
+    /// Closes every modal dialog, message boxes included, the topmost first as a player would, and counts them.
     /// </summary>
     class DialogCloser : IDisposable
     {
@@ -95,8 +95,9 @@ namespace QuizMaster.Tests
             timer.Interval = 100;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
+                    Form form = Application.OpenForms[i];
                     if (form.Modal)
                     {
                         Closed++;

@@ -791,13 +791,6 @@ namespace QuizMaster
 									{
 										if (ValidateOwnerName(selectedQuiz))
 										{
-											this.DialogResult = DialogResult.Yes;
-											// When called from OnClosing, e is the closing event's
-											// CancelEventArgs. Clearing Cancel here lets the
-											// pending close finish now that DialogResult is Yes.
-											if (e is System.ComponentModel.CancelEventArgs)
-												((System.ComponentModel.CancelEventArgs)e).Cancel = false;
-
 											//gather players
 											QuizMasterGameOptions gameOptions = new QuizMasterGameOptions(chkHelplines.Checked, chkTimer.Checked, selectedGameDifficulty, Convert.ToInt32(numQuestions.Value), Convert.ToInt32(numTimerSeconds.Text), selectedScoringMode, selectedQuestionOrder);
                                             LoadPlayers(gameOptions);
@@ -805,6 +798,15 @@ namespace QuizMaster
 
 											//lock the game up!
 											Global.CurrentGame = new Game("New Game", gameOptions, selectedQuizInfo, selectedQuiz);																		
+
+											// Yes only once the game exists: on a modal form, Mono
+											// raises the closing events as soon as it is set.
+											this.DialogResult = DialogResult.Yes;
+											// When called from OnClosing, e is the closing event's
+											// CancelEventArgs. Clearing Cancel here lets the
+											// pending close finish now that DialogResult is Yes.
+											if (e is System.ComponentModel.CancelEventArgs)
+												((System.ComponentModel.CancelEventArgs)e).Cancel = false;
 										}
 										else
 										{
@@ -847,11 +849,8 @@ namespace QuizMaster
 			{
                 MessageBox.Show(ex.Message, "Problem", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 				// An invalid quiz has its file renamed before its exception is thrown, so an
-				// exception here leaves the selected quiz file as it is. No game was made, so the
-				// form stays open, even when the close was already allowed above.
-				this.DialogResult = DialogResult.None;
-				if (e is System.ComponentModel.CancelEventArgs)
-					((System.ComponentModel.CancelEventArgs)e).Cancel = true;
+				// exception here leaves the selected quiz file as it is. No game was made and
+				// DialogResult is not Yes, so the form stays open.
 				tabGameOptions.SelectedIndex = 1;
 			}
 
